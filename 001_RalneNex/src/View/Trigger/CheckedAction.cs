@@ -1,0 +1,14 @@
+using System.Windows.Controls.Primitives;
+using Microsoft.Xaml.Behaviors;
+using RalneNex.ViewModel;
+
+namespace RalneNex.View.Trigger;
+/// <summary>
+/// Runs when a checked trigger fires. DataContext must be an AbstractViewModel, or the cast throws.
+/// </summary>
+public class CheckedAction : TriggerAction<ToggleButton>
+{
+    protected override void Invoke(object? parameter) {
+        ((AbstractViewModel)(AssociatedObject!.DataContext)).CommandExecuteCheck();
+    }
+}

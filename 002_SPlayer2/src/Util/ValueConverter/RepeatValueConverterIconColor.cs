@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Media;
+
+namespace SPlayer2.Util.ValueConverter;
+
+/// <summary>
+/// Repeat icon colour: orange while the flag in slot 0 is true, otherwise the foreground bound in
+/// slot 1.
+/// </summary>
+internal class RepeatValueConverterIconColor : IMultiValueConverter
+{
+    /// <summary> 前景色格納先index </summary>
+    private const int FOREGROUND_COLOR = 1;
+    /// <summary> リピートゲートインデックス </summary>
+    private const int REPEAT_FLG = 0;
+    public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+    {
+        if (values[REPEAT_FLG] is bool isRepeat)
+        {
+            if (isRepeat)
+            {
+                return Brushes.Orange;
+            }
+        }
+
+        // A non-bool or false slot 0 returns slot 1 as is.
+        return values[FOREGROUND_COLOR];
+    }
+
+    public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+    {
+        throw new NotImplementedException();
+    }
+}

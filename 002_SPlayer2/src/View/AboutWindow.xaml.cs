@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace SPlayer2.View;
+
+public partial class AboutWindow : Window
+{
+	/// <summary>
+	/// InitializeComponent loads the XAML; this code-behind adds no logic of its own.
+	/// </summary>
+	public AboutWindow()
+	{
+		this.InitializeComponent();
+	}
+}

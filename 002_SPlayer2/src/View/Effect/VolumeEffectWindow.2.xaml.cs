@@ -1,0 +1,19 @@
+using System.Windows;
+
+namespace SPlayer2.View.Effect
+{
+    public partial class VolumeEffectWindow : Window
+    {
+        #region ウィンドウ生成関略処理
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public VolumeEffectWindow() : base()
+        {
+            // Loads the XAML markup; named elements are unset before this call.
+            InitializeComponent();
+        }
+        #endregion
+
+    }
+}

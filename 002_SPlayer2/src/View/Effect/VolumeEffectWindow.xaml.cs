@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace SPlayer2.View.Effect;
+
+public partial class VolumeEffectWindow : Window
+{
+    /// <summary>
+    /// Only loads the XAML markup; this code-behind holds no other logic.
+    /// </summary>
+    public VolumeEffectWindow()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace SPlayer2.View;
+
+public partial class FavoriteListWindow : Window
+{
+	/// <summary>
+	/// Only loads the XAML markup; this code-behind holds no other logic.
+	/// </summary>
+	public FavoriteListWindow()
+	{
+		this.InitializeComponent();
+	}
+}
