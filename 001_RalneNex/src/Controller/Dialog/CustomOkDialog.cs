@@ -1,4 +1,3 @@
-using RalneNex.Controller.Wpf;
 using RalneNex.ViewModel.Dialog;
 using System.Windows;
 

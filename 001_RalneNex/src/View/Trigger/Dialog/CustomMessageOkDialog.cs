@@ -45,11 +45,11 @@ public class CustomMessageOkDialog : IDialog
                 vm.Title = XmlMessageUtil.GetMessageAsAid(MessageBoxTitleExclamation);
                 vm.Icon = '\uE814';
                 break;
-            case DialogUtil.MessageKind.Info:
+            case DialogUtil.MessageKind.Information:
                 vm.Title = XmlMessageUtil.GetMessageAsAid(MessageBoxTitleInfo);
                 vm.Icon = '\uE946';
                 break;
-            case DialogUtil.MessageKind.Err:
+            case DialogUtil.MessageKind.Error:
                 vm.Title = XmlMessageUtil.GetMessageAsAid(MessageBoxTitleError);
                 vm.Icon = '\uE783';
                 break;

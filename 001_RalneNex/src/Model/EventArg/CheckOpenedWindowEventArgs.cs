@@ -1,0 +1,6 @@
+namespace RalneNex.Model.EventArg;
+
+public class CheckOpenedWindowEventArgs : EventArgs
+{
+    public bool IsOpened { get; set; }
+}
