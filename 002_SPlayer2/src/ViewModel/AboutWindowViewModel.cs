@@ -6,7 +6,7 @@ using SPlayer2.Model;
 
 namespace SPlayer2.ViewModel;
 
-internal class AboutWindowViewModel : AbstractViewModel
+internal partial class AboutWindowViewModel : AbstractViewModel
 {
     /// <summary>
     /// Values are stored under the nameof key, so renaming a property also changes its key and
