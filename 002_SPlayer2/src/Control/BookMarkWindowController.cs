@@ -1,5 +1,4 @@
 using RalneNex.Controller;
-using RalneNex.Setting;
 using RalneNex.Util;
 using RalneNex.View.Trigger.Dialog;
 using SPlayer2.Model;

@@ -309,7 +309,7 @@ namespace SPlayer2.Control {
                 _ = RaiseShowWindowEvent(typeof(ProcessRateWindow), SetOnExecute, true, true);
                 // ここはProcessRateWindowが終わったとき
                 if (ex != null) {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                     await RaiseShowDaialogEvent(dialog);
                 }
 
@@ -387,7 +387,7 @@ namespace SPlayer2.Control {
         public async Task WindowClosingCommand() {
 
             // 再生中は止める
-            if (ViewModel.PlayState != AudioPlayer.PlayState.Stop) {
+            if (ViewModel.PlayState != AudioPlayer.PlayState.Stopped) {
                 _player?.Stop();
             }
 
@@ -433,7 +433,7 @@ namespace SPlayer2.Control {
                             sUtil.Setting.Items = [.. model.Items];
                         }
                     } catch (LightException ex) {
-                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                         await RaiseShowDaialogEvent(dialog);
                     }
                 }
@@ -532,7 +532,7 @@ namespace SPlayer2.Control {
             try {
                 _player?.SetVolumeValue(ViewModel.VolumeValue);
             } catch (LightException ex) {
-                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                 await RaiseShowDaialogEvent(dialog);
             }
         }
@@ -546,7 +546,7 @@ namespace SPlayer2.Control {
                     _player?.SetVolumeValue(volume);
                     SettingUtil<SettingModel>.GetInstance().Setting.Volume = volume;
                 } catch (LightException ex) {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                     await RaiseShowDaialogEvent(dialog);
                 }
             }
@@ -568,7 +568,7 @@ namespace SPlayer2.Control {
                 try {
                     await _player.Change();
                 } catch (Exception ex) {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                     await RaiseShowDaialogEvent(dialog);
                 } finally {
                     // A selection change ends any pending play command, whether or not Change
@@ -592,7 +592,7 @@ namespace SPlayer2.Control {
                     // The inner exception, when there is one, is shown because it carries the
                     // underlying cause.
                     string message = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
-                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.ERROR, message);
+                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.Error, message);
                     await RaiseShowDaialogEvent(ok);
                 } finally {
                     _workingPlayCommand = false;
@@ -625,7 +625,7 @@ namespace SPlayer2.Control {
         public bool PauseCommandCanExecute() {
             if (PlayList != null && PlayList.Items != null && PlayList.Items.Count > 0) {
                 return ViewModel.PlayMode != MainWindowViewModel.PlayListMode.MP3_STTREAMING &&
-                        ViewModel.PlayState != AudioPlayer.PlayState.Stop;
+                        ViewModel.PlayState != AudioPlayer.PlayState.Stopped;
             }
             return false;
         }
@@ -666,7 +666,7 @@ namespace SPlayer2.Control {
         /// <summary>停止コマンド実行可否判定</summary>
         public bool StopCommandCanExecute() {
             if (PlayList != null && PlayList.Items != null && PlayList.Items.Count > 0)
-                return ViewModel.PlayState != AudioPlayer.PlayState.Stop;
+                return ViewModel.PlayState != AudioPlayer.PlayState.Stopped;
             return false;
         }
 
@@ -677,7 +677,7 @@ namespace SPlayer2.Control {
             try {
                 _player?.Eject();
             } catch (LightException ex) {
-                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, ex.Message);
+                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, ex.Message);
                 await RaiseShowDaialogEvent(dialog);
             }
         }
@@ -1076,7 +1076,7 @@ namespace SPlayer2.Control {
         /// <summary>再生リストクリアコマンド</summary>
         public async Task PlayListClearCommand() {
             if (_player != null) {
-                CustomMessageYesNoDialog dialog = new(DialogUtil.MessageKind.YESORNO,
+                CustomMessageYesNoDialog dialog = new(DialogUtil.MessageKind.Question,
                         XmlMessageUtil.GetMessageAsAid(MAINWINDOW_CONTROLLER_CLEAR_YESNO));
                 bool? dialogRet = await RaiseShowDaialogEvent(dialog);
                 if (dialogRet != null && dialogRet == true) {
@@ -1085,7 +1085,7 @@ namespace SPlayer2.Control {
                     _player.Stop();
 
                     PlayListUtil.PlayListClear(this, ViewModel, true);
-                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.INFORMATION,
+                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.Information,
                             XmlMessageUtil.GetMessageAsAid(MAINWINDOW_CONTROLLER_CLEARED));
                     await RaiseShowDaialogEvent(ok);
                 }
@@ -1206,7 +1206,7 @@ namespace SPlayer2.Control {
                     if (!string.IsNullOrEmpty(filePath) && File.Exists(filePath)) {
                         _ = RaiseShowWindowEvent(typeof(TagsWindow), args, true, true);
                     } else {
-                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR,
+                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error,
                                 XmlMessageUtil.GetMessageAsAid(MAINWINDOW_CONTROLLER_PLAYFILENOTFOUND));
                         await RaiseShowDaialogEvent(dialog);
                     }
@@ -1641,14 +1641,14 @@ namespace SPlayer2.Control {
         /// <summary>履歴クリアコマンド</summary>
         public async Task HistoryClearCommand() {
             if (_histories != null) {
-                CustomMessageYesNoDialog dialog = new(DialogUtil.MessageKind.YESORNO,
+                CustomMessageYesNoDialog dialog = new(DialogUtil.MessageKind.Question,
                         XmlMessageUtil.GetMessageAsAid(MAINWINDOW_CONTROLLER_QUESTION_CLEAR_HISTORIES));
                 bool? dialogRet = await RaiseShowDaialogEvent(dialog);
                 if (dialogRet != null && dialogRet == true) {
                     // The cleared history reaches the settings only on window closing.
                     _histories.Clear();
                     HistoryUtil.SetHistoris(ViewModel, _histories);
-                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.INFORMATION,
+                    CustomMessageOkDialog ok = new(DialogUtil.MessageKind.Information,
                             XmlMessageUtil.GetMessageAsAid(MAINWINDOW_CONTROLLER_INFORMATION_CLEARED_HISTORIES));
                     await RaiseShowDaialogEvent(ok);
                 }

@@ -202,7 +202,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
         // When no device type is saved, AudioValue keeps its current value and none of the device
         // selections below are filled.
         SettingModel.PlayDevice value = su.Setting.GetDevice();
-        if (value != SettingModel.PlayDevice.Undefined)
+        if (value != SettingModel.PlayDevice.NoSetting)
         {
             ViewModel.AudioValue = value;
         }
@@ -514,7 +514,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
             ViewModel.IsExecutedClear = true;
 
             // ダイアログ(OK)の表示
-            CustomMessageOkDialog dialog2 = new(DialogUtil.MessageKind.Info, XmlMessageUtil.GetMessageAsAid(SETTINGWINDOW_CLEARED_PLAYCOUNT));
+            CustomMessageOkDialog dialog2 = new(DialogUtil.MessageKind.Information, XmlMessageUtil.GetMessageAsAid(SETTINGWINDOW_CLEARED_PLAYCOUNT));
             await RaiseShowDaialogEvent(dialog2);
         }
     }

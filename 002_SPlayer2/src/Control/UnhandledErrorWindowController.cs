@@ -58,7 +58,7 @@ namespace SPlayer2.Control
             }
 
             // 完了通知
-            CustomMessageOkDialog dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Info,
+            CustomMessageOkDialog dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Information,
                 XmlMessageUtil.GetMessageAsAid(UNHANDLEDERRORWINDOW_CONTROLLER_COPIED));
             // The info dialog is awaited so the command finishes only once the user has dismissed
             // it.

@@ -198,7 +198,7 @@ namespace SPlayer2.Service
                             if (decompressor == null)
                             {
                                 decompressor = CreateFrameDecompressor(frame);
-                                this.bufferedWaveProvider = new BufferedWaveProvider(decompressor.OutputFormat, TimeSpan.FromSeconds(BUFFER_SECONDS));
+                                this.bufferedWaveProvider = new BufferedWaveProvider(decompressor.OutputFormat) { BufferDuration = TimeSpan.FromSeconds(BUFFER_SECONDS) };
                             }
                             int decompressed = decompressor.DecompressFrame(frame, buffer, 0);
                             this.bufferedWaveProvider?.AddSamples(buffer, 0, decompressed);

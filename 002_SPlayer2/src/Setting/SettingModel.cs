@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using SPlayer2.Model;
-using SPlayer2.Model.Define;
+using static SPlayer2.Model.Define;
 using SPlayer2.Model.EqualizerData;
 using SPlayer2.Model.History;
 using SPlayer2.Model.PlayList;
 using SPlayer2.Model.RadioBrowser;
 using SPlayer2.Setting.Sound;
-using SPlayer2.Util.ColorChangeUtil;
+using static SPlayer2.Util.ColorChangeUtil;
 
 namespace SPlayer2.Setting;
 

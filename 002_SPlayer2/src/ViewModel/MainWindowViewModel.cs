@@ -8,7 +8,7 @@ using System.Windows.Media;
 using RalneNex.Model.AttributeModel;
 using RalneNex.ViewModel;
 using SPlayer2.Model.AudioCD;
-using SPlayer2.Model.Define;
+using static SPlayer2.Model.Define;
 using SPlayer2.Model.History;
 using SPlayer2.Model.PlayList;
 using SPlayer2.Model.Player;

@@ -1,5 +1,3 @@
-using RalneNex.Command;
-using RalneNex.Core;
 using RalneNex.Model.AttributeModel;
 using RalneNex.ViewModel;
 using System.Windows.Input;

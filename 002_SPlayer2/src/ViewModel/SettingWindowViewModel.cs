@@ -3,7 +3,7 @@ using RalneNex.Model;
 using RalneNex.Model.AttributeModel;
 using RalneNex.ViewModel;
 using SPlayer2.Model;
-using SPlayer2.Model.Define;
+using static SPlayer2.Model.Define;
 using SPlayer2.Model.OutDevice;
 using SPlayer2.Setting;
 using SPlayer2.Util;

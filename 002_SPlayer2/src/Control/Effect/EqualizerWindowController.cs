@@ -152,7 +152,7 @@ namespace SPlayer2.Control.Effect
                         // every band as it was.
                         if (!EqualizerUtil.CheckBandRange(importData))
                         {
-                            CustomMessageOkDialog messageOkDialog = new CustomMessageOkDialog(DialogUtil.MessageKind.ERROR,
+                            CustomMessageOkDialog messageOkDialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Error,
                                     XmlMessageUtil.GetMessageAsAid("EqualizerDataImportRangeError"));
                             await this.RaiseShowDaialogEvent(messageOkDialog);
                             return;
@@ -174,7 +174,7 @@ namespace SPlayer2.Control.Effect
                     catch (System.Exception)
                     {
                         // Every failure inside the try block shows this one generic data error.
-                        CustomMessageOkDialog messageOkDialog = new CustomMessageOkDialog(DialogUtil.MessageKind.ERROR,
+                        CustomMessageOkDialog messageOkDialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Error,
                                 XmlMessageUtil.GetMessageAsAid("EqualizerDataImportDataError "));
                         await this.RaiseShowDaialogEvent(messageOkDialog);
                     }

@@ -19,16 +19,13 @@ using static SPlayer2.Model.Player.AudioPlayer;
 using SPlayer2.Control.Util;
 using SkiaSharp.Views.WPF;
 using static RalneNex.Util.XmlMessageUtil;
-using RalneNex.View.Trigger.Window;
 using SPlayer2.Model.Player;
 using SPlayer2.Model.PlayList;
-using SPlayer2.View.MainWindow;
+using EqualizerData = SPlayer2.Model.EqualizerData;
 using SPlayer2.Model.AppException;
 using SPlayer2.Util;
 using SPlayer2.Model.AudioCD;
 using SPlayer2.Service;
-using SPlayer2.View.Dialog;
-using SPlayer2.View.SettingWindow;
 
 namespace SPlayer2.Control.Logic
 {
@@ -72,7 +69,7 @@ namespace SPlayer2.Control.Logic
             // Playback errors surface as an error dialog showing the exception message.
             _player.PlayingException += async (sender, e) =>
             {
-                var dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.ERROR, e.LightException.Message);
+                var dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Error, e.LightException.Message);
                 await _controller.RaiseShowDaialogEvent(dialog);
             };
 
@@ -547,7 +544,7 @@ namespace SPlayer2.Control.Logic
             }
             catch (LightException ex)
             {
-                var dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.ERROR, ex.Message);
+                var dialog = new CustomMessageOkDialog(DialogUtil.MessageKind.Error, ex.Message);
                 await _controller.RaiseShowDaialogEvent(dialog);
             }
         }

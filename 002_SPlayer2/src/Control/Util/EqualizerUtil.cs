@@ -45,5 +45,19 @@ namespace SPlayer2.Control.Util
 
             return models;
         }
+
+        // イコライザーの設定範囲（dB）
+        private const double BAND_MIN = -12.0;
+        private const double BAND_MAX = 12.0;
+
+        /// <summary>
+        /// 全バンドが設定範囲（-12～12 dB）に入っているか
+        /// </summary>
+        public static bool CheckBandRange(EqualizerBandModel model)
+        {
+            double[] bands = [model.H70, model.H180, model.H320, model.H600, model.H1K,
+                model.H3K, model.H6K, model.H12K, model.H14K, model.H16K];
+            return bands.All(b => b >= BAND_MIN && b <= BAND_MAX);
+        }
     }
 }

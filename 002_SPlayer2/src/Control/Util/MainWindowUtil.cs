@@ -4,13 +4,11 @@ using SPlayer2.Control.Logic;
 using SPlayer2.Model;
 using SPlayer2.Model.AppException;
 using SPlayer2.Model.Communication;
-using SPlayer2.Model.FileMeta;
-using SPlayer2.Model.FileMeta.Reader;
+using SPlayer2.Model.Player;
 using SPlayer2.Model.History;
 using SPlayer2.Model.PlayList;
 using SPlayer2.Model.WindowArg;
 using SPlayer2.Setting;
-using SPlayer2.UiMessage;
 using SPlayer2.Util;
 using SPlayer2.View;
 using SPlayer2.ViewModel;
@@ -228,7 +226,7 @@ namespace SPlayer2.Control.Util
 
                 if (appException != null)
                 {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, appException.Message);
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, appException.Message);
                     await controller.RaiseShowDaialogEvent(dialog);
                 }
             }
@@ -336,7 +334,7 @@ namespace SPlayer2.Control.Util
 
             if (appException != null)
             {
-                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, appException.Message);
+                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, appException.Message);
                 await controller.RaiseShowDaialogEvent(dialog);
             }
 
@@ -452,7 +450,7 @@ namespace SPlayer2.Control.Util
                 // thread.
                 await viewModel.Dispatcher.BeginInvoke(async () =>
                 {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, e.Message);
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, e.Message);
                     await controller.RaiseShowDaialogEvent(dialog);
                 });
             }
@@ -488,7 +486,7 @@ namespace SPlayer2.Control.Util
                 {
                     closeDele = Close;
 
-                    if (viewModel.PlayState != MusicPlayer.MusicPlayerStatus.STOP)
+                    if (viewModel.PlayState != AudioPlayer.PlayState.Stopped)
                     {
                         player?.Stop();
                     }
@@ -531,7 +529,7 @@ namespace SPlayer2.Control.Util
 
             if (appException != null)
             {
-                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, appException.Message);
+                CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, appException.Message);
                 await controller.RaiseShowDaialogEvent(dialog);
             }
         }
@@ -548,7 +546,7 @@ namespace SPlayer2.Control.Util
         {
             // File entries go through the overload with param, so a "Clear" param empties the list
             // first. An empty LocationPath does nothing and shows no message.
-            if (model.HistoryType == ModelType.FILE)
+            if (model.HistoryType == ModelType.Local)
             {
                 if (!string.IsNullOrEmpty(model.LocationPath))
                 {
@@ -559,7 +557,7 @@ namespace SPlayer2.Control.Util
                     else
                     {
                         // ファイルが見つからない時はメッセージを表示
-                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.ERROR, XmlMessageUtil.GetMessageAsAid("MainWindowControllerPlayFileNotFound"));
+                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, XmlMessageUtil.GetMessageAsAid("MainWindowControllerPlayFileNotFound"));
                         await controller.RaiseShowDaialogEvent(dialog);
                     }
                 }
@@ -590,7 +588,7 @@ namespace SPlayer2.Control.Util
             FavoriteModel? model = FavoriteUtil.GetSelectedItem(models);
             // The first selected favorite decides the kind. If it is a file, every selected entry
             // is read as a file path.
-            if (model != null && model.FavoriteType == ModelType.FILE)
+            if (model != null && model.FavoriteType == ModelType.Local)
             {
                 List<string> files = [];
                 StringBuilder sb = new();
@@ -623,7 +621,7 @@ namespace SPlayer2.Control.Util
                 // files.
                 if (notFoundCount > 0)
                 {
-                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.YES_NO,
+                    CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Exclamation,
                         XmlMessageUtil.GetMessageAsAid(FILES_NOT_FOUND, sb.ToString()));
                     await controller.RaiseShowDaialogEvent(dialog);
                 }

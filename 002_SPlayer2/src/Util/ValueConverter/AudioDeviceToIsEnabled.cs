@@ -1,4 +1,4 @@
-using SPlayer2.Setting.SettingModel;
+using static SPlayer2.Setting.SettingModel;
 using System;
 using System.Windows.Data;
 

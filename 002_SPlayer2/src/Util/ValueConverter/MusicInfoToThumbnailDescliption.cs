@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Data;
 using RalneNex.Util;
-using SPlayer2.Model.Player.AudioPlayer;
+using static SPlayer2.Model.Player.AudioPlayer;
 
 namespace SPlayer2.Util.ValueConverter;
 

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using SPlayer2.Model.Player.AudioPlayer;
+using static SPlayer2.Model.Player.AudioPlayer;
 
 namespace SPlayer2.Util.ValueConverter;
 
