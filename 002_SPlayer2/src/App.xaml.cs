@@ -38,6 +38,7 @@ public partial class App : Application
 
         ThemeMode = ThemeChangeUtil.ChangeTheme(setting.ApplicationTheme);
         base.OnStartup(e);
+        new StartUp().Show();
     }
 
     /// <summary>
