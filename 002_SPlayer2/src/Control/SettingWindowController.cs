@@ -104,7 +104,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
             new()
             {
                 // Each entry's Value is what AudioValue binds to, so the pulldown can only hold
-                // these four values. Undefined is never offered here.
+                // these four values. NoSetting is never offered here.
                 Value = SettingModel.PlayDevice.WaveOut,
                 Title = XmlMessageUtil.GetMessageAsAid(SETTINGWINDOW_CONTROLLER_OUTWAVE)
             },
@@ -261,7 +261,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
         #region 拡張パネルの表示制御
 
         // Exactly one expander is opened, the one for the chosen output type. An unknown or
-        // Undefined value closes all four.
+        // NoSetting value closes all four.
         switch (ViewModel.AudioValue)
         {
             case SettingModel.PlayDevice.WaveOut:
@@ -439,7 +439,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
     /// <returns>ボタン活性：true、非活性：false</returns>
     public bool OkCommandCanExecute()
     {
-        // OK is enabled only when the chosen output type has a selected device. Undefined or any
+        // OK is enabled only when the chosen output type has a selected device. NoSetting or any
         // other value keeps OK disabled.
         switch (ViewModel.AudioValue)
         {

@@ -166,7 +166,7 @@ internal class StartUpController : AbstractController<StartUpViewModel>
                     }
                     break;
                 default:
-                    // An Undefined or unknown device type also falls back to the WaveOut default.
+                    // A NoSetting or unknown device type also falls back to the WaveOut default.
                     su.Setting.DeviceSetting = DefaultSetting(wos);
                     break;
             }
