@@ -392,6 +392,7 @@ namespace SPlayer2.Control.Util
 
                     // Closes the gap in track numbers left by the removed track.
                     controller.PlayList.TrackNoRenumbering();
+                    controller.PlayList.ManualKanriNo();
                     viewModel.SelectedItem = selectItem;
                 }
                 else if (removeItem is AbstractEffectItem)
