@@ -1,0 +1,92 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using SPlayer2.Model.AppException;
+using SPlayer2.Service;
+
+namespace SPlayer2.Tests;
+
+public class StreamingTests
+{
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    /// <summary>
+    /// A SHOUTcast-style station on 127.0.0.1 that answers "ICY 200 OK": a request with "Icy-MetaData: 1" gets 16 bytes
+    /// of audio and then the metadata block; the audio request gets bytes that hold no MP3 frame, until <paramref name="endAudio"/>.
+    /// </summary>
+    static async Task Serve(TcpListener listener, string title, Task endAudio)
+    {
+        while (true)
+        {
+            TcpClient client;
+            try
+            {
+                client = await listener.AcceptTcpClientAsync();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            _ = Task.Run(async () =>
+            {
+                using (client)
+                {
+                    var stream = client.GetStream();
+                    var request = "";
+                    var buffer = new byte[1024];
+                    for (int read; !request.Contains("\r\n\r\n") && (read = await stream.ReadAsync(buffer)) > 0;)
+                    {
+                        request += Encoding.ASCII.GetString(buffer, 0, read);
+                    }
+                    if (request.Contains("Icy-MetaData: 1"))
+                    {
+                        var meta = Encoding.UTF8.GetBytes($"StreamTitle='{title}';StreamUrl='';");
+                        var block = new byte[(meta.Length + 15) / 16 * 16];
+                        meta.CopyTo(block, 0);
+                        await stream.WriteAsync((byte[])[.. "ICY 200 OK\r\nicy-metaint: 16\r\n\r\n"u8, .. new byte[16], (byte)(block.Length / 16), .. block]);
+                    }
+                    else
+                    {
+                        await stream.WriteAsync("ICY 200 OK\r\n\r\n\0\0\0\0"u8.ToArray());
+                        await endAudio;
+                    }
+                }
+            });
+        }
+    }
+
+    [Fact]
+    public async Task StreamTitleComesFromTheIcyMetadata()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var endAudio = new TaskCompletionSource();
+        var server = Serve(listener, "歌手 - 曲名", endAudio.Task);
+
+        var service = new MP3StreamingService();
+        var title = new TaskCompletionSource<string?>();
+        service.ArtistTitleChangeEvent += (_, e) => title.TrySetResult(e.ArtistTitle);
+        var streaming = service.StreamMp3($"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/stream");
+
+        Assert.Equal("歌手 - 曲名", await title.Task.WaitAsync(TimeSpan.FromSeconds(20)));
+        endAudio.SetResult();
+        await streaming.WaitAsync(TimeSpan.FromSeconds(20));
+        Assert.True(service.IsExit);
+        listener.Stop();
+        await server;
+    }
+
+    [Fact]
+    public async Task AStationThatCannotBeReachedGivesTheStreamingError()
+    {
+        var error = await Assert.ThrowsAsync<LightException>(() => new MP3StreamingService().StreamMp3($"http://127.0.0.1:{FreePort()}/stream"));
+        Assert.Equal("ネットワークストリームに接続できませんでした。", error.Message);
+    }
+}
