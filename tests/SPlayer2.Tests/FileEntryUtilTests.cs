@@ -34,10 +34,13 @@ public sealed class FileEntryUtilTests : IDisposable
         return path;
     }
 
+    string WriteWav(string name, double seconds) => WriteWav(_dir, name, seconds);
+
     /// <summary>Writes silence as 8 kHz 16-bit mono WAV.</summary>
-    string WriteWav(string name, double seconds)
+    internal static string WriteWav(string dir, string name, double seconds)
     {
-        var path = Path.Combine(_dir, name);
+        var path = Path.Combine(dir, name);
+        Directory.CreateDirectory(dir);
         using var writer = new WaveFileWriter(path, new WaveFormat(8000, 16, 1));
         var samples = new byte[(int)(8000 * seconds) * 2];
         writer.Write(samples, 0, samples.Length);

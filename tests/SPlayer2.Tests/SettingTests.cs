@@ -14,11 +14,12 @@ using static SPlayer2.Tests.RalneNexUtilTests;
 namespace SPlayer2.Tests;
 
 /// <summary>
-/// The tests that use SettingUtil&lt;SettingModel&gt; are all here, so they never run at the same time.
+/// The tests that use SettingUtil&lt;SettingModel&gt; or the AudioPlayer instance are in this collection, so they never run at the same time.
 /// </summary>
+[Collection("Settings and player")]
 public class SettingTests
 {
-    static string TempSettingPath() => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Setting.xml");
+    internal static string TempSettingPath() => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Setting.xml");
 
     [Fact]
     public void SettingsKeepThePlayListItemsOfEachKindAndTheOptions()
