@@ -551,9 +551,13 @@ internal class AudioPlayer
 
     /// <summary>
     /// 再生を黙って止め、音源を閉じます。
+    /// 出力デバイスは Play で開くが、音源を変えた直後の表示のため、使うデバイスの種類をここで記録します。
     /// </summary>
     private void CloseSource()
     {
+        var kind = SettingUtil<SettingModel>.GetInstance().Setting.GetDevice();
+        InternalDataService.GetInstance().DataModel.CurrentDevice = kind == SettingModel.PlayDevice.NoSetting
+            ? InternalDataModel.PlayDevice.WaveOut : (InternalDataModel.PlayDevice)kind;
         lock (_sync)
         {
             _generation++;
