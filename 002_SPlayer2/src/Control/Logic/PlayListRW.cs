@@ -220,6 +220,10 @@ internal class PlayListRW
     /// </summary>
     public static void InsertItems(PlayListModel playList, List<AbstractItem> items, int insertIndex)
     {
+        // 位置は並べ直す前の項目で覚えておく(エフェクトの追加や曲の移動は並びを変えず、管理番号だけ変えるため)
+        AbstractItem? next = insertIndex < playList.Items.Count ? playList.Items[insertIndex] : null;
+        SortItems(playList);
+        insertIndex = next is null ? playList.Items.Count : playList.Items.IndexOf(next);
         if (insertIndex >= playList.Items.Count)
         {
             playList.Items.AddRange(items);
@@ -233,6 +237,18 @@ internal class PlayListRW
         }
         playList.TrackNoRenumbering();
         playList.ManualKanriNo();
+    }
+
+    /// <summary>
+    /// 再生リストの並びを管理番号の順(表示の順)にします。トラック番号の振り直しは並びの順に数えるため。
+    /// </summary>
+    public static void SortItems(PlayListModel playList)
+    {
+        List<AbstractItem> sorted = SortPlayListkanriNo(playList);
+        for (int i = 0; i < sorted.Count; i++)
+        {
+            playList.Items.Move(playList.Items.IndexOf(sorted[i]), i);
+        }
     }
 
     /// <summary>
