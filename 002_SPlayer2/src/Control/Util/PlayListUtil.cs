@@ -391,6 +391,7 @@ namespace SPlayer2.Control.Util
                     controller.PlayList.Items.Remove(playItem);
 
                     // Closes the gap in track numbers left by the removed track.
+                    PlayListRW.SortItems(controller.PlayList);
                     controller.PlayList.TrackNoRenumbering();
                     controller.PlayList.ManualKanriNo();
                     viewModel.SelectedItem = selectItem;
