@@ -79,6 +79,14 @@ public sealed class PlaybackTests : IDisposable
         Assert.Equal([a, c, b, effect], list.Items);
         Assert.Equal([1u, 2u, 3u, 3u], list.Items.Select(i => i.TrackNo!.Value));
         Assert.Equal([10000u, 20000u, 30000u, 30001u], list.Items.Select(i => i.KanriNo));
+
+        // An effect added later for track 1 is appended at the end of the list, as the main window does.
+        EffectVolumeItem later = new() { TrackNo = 1, EffectNo = 1 };
+        list.Items.Add(later);
+        PlayFileItem d = new();
+        PlayListRW.InsertItems(list, [d], list.Items.Count);
+        Assert.Equal((1u, 10001u), (later.TrackNo!.Value, later.KanriNo));
+        Assert.Equal((4u, 40000u), (d.TrackNo!.Value, d.KanriNo));
     }
 
     [Fact]
