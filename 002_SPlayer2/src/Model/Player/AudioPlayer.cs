@@ -511,7 +511,6 @@ internal class AudioPlayer
                 break;
             default:
                 // 設定がない時はウェーブマッパー(-1)。番号は起動時に見つけたデバイスから名前で引く
-                kind = SettingModel.PlayDevice.WaveOut;
                 output = new WaveOutEvent
                 {
                     DeviceNumber = AudioDeviceUtil.GetDevice<WaveOutDevice>(setting)?.DeviceNumber
@@ -519,8 +518,17 @@ internal class AudioPlayer
                 };
                 break;
         }
-        InternalDataService.GetInstance().DataModel.CurrentDevice = (InternalDataModel.PlayDevice)kind;
+        RecordDevice(kind);
         return output;
+    }
+
+    /// <summary>
+    /// 使う出力デバイスの種類を InternalDataModel.CurrentDevice に記録します(設定がない時は WaveOut)。
+    /// </summary>
+    private static void RecordDevice(SettingModel.PlayDevice kind)
+    {
+        InternalDataService.GetInstance().DataModel.CurrentDevice = kind == SettingModel.PlayDevice.NoSetting
+            ? InternalDataModel.PlayDevice.WaveOut : (InternalDataModel.PlayDevice)kind;
     }
 
     /// <summary>
@@ -555,9 +563,7 @@ internal class AudioPlayer
     /// </summary>
     private void CloseSource()
     {
-        var kind = SettingUtil<SettingModel>.GetInstance().Setting.GetDevice();
-        InternalDataService.GetInstance().DataModel.CurrentDevice = kind == SettingModel.PlayDevice.NoSetting
-            ? InternalDataModel.PlayDevice.WaveOut : (InternalDataModel.PlayDevice)kind;
+        RecordDevice(SettingUtil<SettingModel>.GetInstance().Setting.GetDevice());
         lock (_sync)
         {
             _generation++;
