@@ -64,6 +64,7 @@ namespace SPlayer2.Control
         /// </summary>
         public void BackCommand()
         {
+            StepItem(-1);
         }
 
         /// <summary>
@@ -71,6 +72,28 @@ namespace SPlayer2.Control
         /// </summary>
         public void NextCommand()
         {
+            StepItem(1);
+        }
+
+        /// <summary>
+        /// 一覧の並び順（管理番号）で前後のファイル項目に移り、そのタグ情報を表示する
+        /// </summary>
+        /// <param name="step">-1:前 1:次</param>
+        private void StepItem(int step)
+        {
+            if (ViewModel.PlayItems == null || ViewModel.CurrentItem == null)
+            {
+                return;
+            }
+
+            // エフェクトとファイル以外の項目は飛ばす。両端では何もしない
+            List<PlayFileItem> files = ViewModel.PlayItems.OfType<PlayFileItem>().OrderBy(item => item.KanriNo).ToList();
+            int index = files.IndexOf(ViewModel.CurrentItem);
+            if (index >= 0 && index + step >= 0 && index + step < files.Count)
+            {
+                ViewModel.CurrentItem = files[index + step];
+                ContentRenderedCommand();
+            }
         }
 
         /// <summary>
