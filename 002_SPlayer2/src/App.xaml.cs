@@ -19,7 +19,7 @@ public partial class App : Application
     /// <summary>
     /// 最初のプロセスが持ち続ける名前付きミューテックス
     /// </summary>
-    static Mutex? _processMutex;
+    private static Mutex? _processMutex;
 
     protected override void OnStartup(StartupEventArgs e)
     {
@@ -44,7 +44,7 @@ public partial class App : Application
     /// <summary>
     /// 捕捉されなかった例外をスタックトレース付きでエラー画面に表示します。
     /// </summary>
-    void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+    private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
     {
         e.Handled = true;
         var win = new UnhandledErrorWindow();

@@ -1,6 +1,5 @@
 // Stand-in for the Microsoft.Xaml.Behaviors (Microsoft.Xaml.Behaviors.Wpf) library, written for this
 // project. It holds only the members the program calls: the event trigger.
-using System.Diagnostics;
 using Expression = System.Linq.Expressions.Expression;
 using ParameterExpression = System.Linq.Expressions.ParameterExpression;
 using System.Reflection;
@@ -29,14 +28,6 @@ public class EventTrigger : TriggerBase
     private object? _hookedSource;
     private EventInfo? _hookedEvent;
     private Delegate? _hookedHandler;
-    private RoutedEvent? _hookedRoutedEvent;
-
-    public EventTrigger() { }
-
-    public EventTrigger(string eventName)
-    {
-        EventName = eventName;
-    }
 
     /// <summary>Name of the event to listen to.</summary>
     public string EventName
@@ -89,36 +80,16 @@ public class EventTrigger : TriggerBase
             Delegate handler = CreateHandler(info.EventHandlerType);
             info.AddEventHandler(source, handler);
             (_hookedSource, _hookedEvent, _hookedHandler) = (source, info, handler);
-            return;
         }
-
-        // A routed event without a CLR wrapper on the source's type.
-        RoutedEvent? routed = FindRoutedEvent(source.GetType(), name);
-        if (routed is not null && source is UIElement or ContentElement or UIElement3D)
-        {
-            Delegate handler = new RoutedEventHandler((_, e) => OnEvent(e));
-            AddRoutedHandler(source, routed, handler);
-            (_hookedSource, _hookedRoutedEvent, _hookedHandler) = (source, routed, handler);
-            return;
-        }
-
-        Trace.TraceWarning($"EventTrigger: no event '{name}' on {source.GetType().FullName}.");
     }
 
     private void Unhook()
     {
-        if (_hookedSource is not null && _hookedHandler is not null)
+        if (_hookedSource is not null && _hookedEvent is not null && _hookedHandler is not null)
         {
-            if (_hookedEvent is not null)
-            {
-                _hookedEvent.RemoveEventHandler(_hookedSource, _hookedHandler);
-            }
-            else if (_hookedRoutedEvent is not null)
-            {
-                RemoveRoutedHandler(_hookedSource, _hookedRoutedEvent, _hookedHandler);
-            }
+            _hookedEvent.RemoveEventHandler(_hookedSource, _hookedHandler);
         }
-        (_hookedSource, _hookedEvent, _hookedRoutedEvent, _hookedHandler) = (null, null, null, null);
+        (_hookedSource, _hookedEvent, _hookedHandler) = (null, null, null);
     }
 
     /// <summary>
@@ -141,38 +112,5 @@ public class EventTrigger : TriggerBase
             body = Expression.Block(body, Expression.Default(invoke.ReturnType));
         }
         return Expression.Lambda(handlerType, body, parameters).Compile();
-    }
-
-    private static RoutedEvent? FindRoutedEvent(Type type, string name)
-    {
-        for (Type? t = type; t is not null; t = t.BaseType)
-        {
-            RoutedEvent? found = EventManager.GetRoutedEventsForOwner(t)?.FirstOrDefault(r => r.Name == name);
-            if (found is not null)
-            {
-                return found;
-            }
-        }
-        return null;
-    }
-
-    private static void AddRoutedHandler(object source, RoutedEvent routed, Delegate handler)
-    {
-        switch (source)
-        {
-            case UIElement u: u.AddHandler(routed, handler); break;
-            case ContentElement c: c.AddHandler(routed, handler); break;
-            case UIElement3D u3: u3.AddHandler(routed, handler); break;
-        }
-    }
-
-    private static void RemoveRoutedHandler(object source, RoutedEvent routed, Delegate handler)
-    {
-        switch (source)
-        {
-            case UIElement u: u.RemoveHandler(routed, handler); break;
-            case ContentElement c: c.RemoveHandler(routed, handler); break;
-            case UIElement3D u3: u3.RemoveHandler(routed, handler); break;
-        }
     }
 }

@@ -287,7 +287,6 @@ public sealed class SoundFileReader : WaveStream
                 return IntPtr.Zero;
             }
             string[] candidates = OperatingSystem.IsWindows() ? ["sndfile.dll", "libsndfile-1.dll", "libsndfile.dll"]
-                : OperatingSystem.IsMacOS() ? ["libsndfile.dylib", "libsndfile.1.dylib"]
                 : ["libsndfile.so.1", "libsndfile.so"];
             foreach (string candidate in candidates.Prepend(name))
             {

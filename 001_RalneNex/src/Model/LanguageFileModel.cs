@@ -7,6 +7,4 @@ public class LanguageFileModel
 {
     public string Label { get; set; } = string.Empty;
     public string FilePath { get; set; } = string.Empty;
-
-    public override string ToString() => Label;
 }

@@ -408,7 +408,6 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
         su.Setting.IsPreventSleep = ViewModel.IsPreventSleep;
 
         su.Setting.Language = ViewModel.SelectedLanguageLabel;
-        XmlMessageUtil.Language = su.Setting.Language;
 
         su.Setting.IsSavePlaylist = ViewModel.IsSavePlaylist;
         su.Setting.IsLoadPlaylist = ViewModel.IsLoadPlaylist;

@@ -10,7 +10,4 @@ public class CdDriveModel
 
     /// <summary>ドライブ名（例: "D:\"）。一覧の表示文字列にも使う</summary>
     public string DriveName { get; set; } = string.Empty;
-
-    /// <summary>一覧表示用にドライブ名を返す</summary>
-    public override string ToString() => DriveName;
 }

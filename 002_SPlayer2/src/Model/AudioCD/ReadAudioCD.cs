@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
+using RalneNex.Util;
 using SPlayer2.Model.AppException;
 
 namespace SPlayer2.Model.AudioCD;
@@ -58,6 +59,13 @@ internal static partial class ReadAudioCD
     /// </summary>
     internal const int SESSION_GAP_SECTORS = 11400;
 
+    /// <summary>メッセージID</summary>
+    private const string EJECT_ERROR = "ReadAudioCDEjectError";
+    private const string LOCK_ERROR = "ReadAudioCDLockError";
+    private const string UNLOCK_ERROR = "ReadAudioCDUnlockError";
+    private const string OPEN_DRIVE_ERROR = "ReadAudioCDOpenDriveError";
+    private const string READ_TOC_ERROR = "ReadAudioCDReadTocError";
+
     #endregion
 
     #region Win32
@@ -86,8 +94,6 @@ internal static partial class ReadAudioCD
         public bool IsAudio => IsAudioControl(Control);
         /// <summary>セクタ数</summary>
         public int SectorCount => Math.Max(0, EndSector - StartSector);
-        /// <summary>PCM のバイト数</summary>
-        public long ByteLength => SectorsToByteLength(SectorCount);
         /// <summary>再生時間</summary>
         public TimeSpan Length => SectorsToTimeSpan(SectorCount);
     }
@@ -152,7 +158,7 @@ internal static partial class ReadAudioCD
         using var handle = OpenDrive(drive);
         if (!DeviceIoControl(handle, IOCTL_STORAGE_EJECT_MEDIA, null, 0, null, 0, out _, 0))
         {
-            throw CreateLastErrorException($"CDを取り出せませんでした。（{DriveText(drive)}）");
+            throw CreateLastErrorException(EJECT_ERROR, DriveText(drive));
         }
     }
 
@@ -223,7 +229,7 @@ internal static partial class ReadAudioCD
         byte preventMediaRemoval = prevent ? (byte)1 : (byte)0;
         if (!DeviceIoControl(handle, IOCTL_STORAGE_MEDIA_REMOVAL, &preventMediaRemoval, sizeof(byte), null, 0, out _, 0))
         {
-            throw CreateLastErrorException($"CDの取り出し{(prevent ? "禁止" : "許可")}を設定できませんでした。（{DriveText(drive)}）");
+            throw CreateLastErrorException(prevent ? LOCK_ERROR : UNLOCK_ERROR, DriveText(drive));
         }
     }
 
@@ -235,15 +241,11 @@ internal static partial class ReadAudioCD
     /// <exception cref="LightException">開けなかった</exception>
     internal static SafeFileHandle OpenDrive(char drive)
     {
-        if (!char.IsAsciiLetter(drive))
-        {
-            throw new LightException($"ドライブの指定が正しくありません。（{drive}）");
-        }
         var handle = CreateFile($@"\\.\{char.ToUpperInvariant(drive)}:", GENERIC_READ, FILE_SHARE_READ | FILE_SHARE_WRITE,
             0, OPEN_EXISTING, 0, 0);
         if (handle.IsInvalid)
         {
-            var ex = CreateLastErrorException($"CDドライブを開けませんでした。（{DriveText(drive)}）");
+            var ex = CreateLastErrorException(OPEN_DRIVE_ERROR, DriveText(drive));
             handle.Dispose();
             throw ex;
         }
@@ -265,15 +267,19 @@ internal static partial class ReadAudioCD
         }
         if (!ok)
         {
-            throw CreateLastErrorException("CDの目次を読めませんでした。");
+            throw CreateLastErrorException(READ_TOC_ERROR);
         }
         return ParseToc(toc.AsSpan(0, (int)Math.Min(returned, (uint)toc.Length)));
     }
 
     /// <summary>直前の Win32 エラーを内部例外に持つ LightException を作る</summary>
-    private static LightException CreateLastErrorException(string message)
+    /// <param name="id">メッセージID</param>
+    /// <param name="args">メッセージの引数</param>
+    private static LightException CreateLastErrorException(string id, params string[] args)
     {
-        return new LightException(message, new Win32Exception(Marshal.GetLastPInvokeError()));
+        // 言語ファイルの読み込みでエラーコードが上書きされる前に取る
+        var inner = new Win32Exception(Marshal.GetLastPInvokeError());
+        return new LightException(XmlMessageUtil.GetMessageAsAid(id, args), inner);
     }
 
     private static string DriveText(char drive) => $"{char.ToUpperInvariant(drive)}:";

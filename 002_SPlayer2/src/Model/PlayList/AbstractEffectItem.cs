@@ -1,29 +1,36 @@
-namespace SPlayer2.Model.PlayList;
+using System.Threading.Tasks;
 
-/// <summary>
-/// 再生位置で実行するエフェクトの基底
-/// </summary>
-public abstract class AbstractEffectItem : AbstractItem
+namespace SPlayer2.Model.PlayList
 {
-    private double _effectPosition;
-
-    /// <summary>同じ曲の中でのエフェクト番号</summary>
-    public uint EffectNo { get; set; }
-
-    /// <summary>実行する再生位置（Ticks）</summary>
-    public double EffectPosition
+    /// <summary>
+    /// 再生位置で実行するエフェクトの基底
+    /// </summary>
+    public abstract class AbstractEffectItem : AbstractItem
     {
-        get => _effectPosition;
-        set { _effectPosition = value; RaisePropertyChanged(nameof(EffectPosition)); }
+        private double _effectPosition;
+
+        /// <summary>同じ曲の中でのエフェクト番号</summary>
+        public uint EffectNo { get; set; }
+
+        /// <summary>実行する再生位置（Ticks）</summary>
+        public double EffectPosition
+        {
+            get { return _effectPosition; }
+            set
+            {
+                _effectPosition = value;
+                RaisePropertyChanged("EffectPosition");
+            }
+        }
+
+        /// <summary>
+        /// 曲の切り替え時にエフェクトを取り消します。
+        /// </summary>
+        public abstract void CancelEffect();
+
+        /// <summary>
+        /// エフェクトを実行します。
+        /// </summary>
+        public abstract Task ExecuteEffect();
     }
-
-    /// <summary>
-    /// 曲の切り替え時にエフェクトを取り消します。
-    /// </summary>
-    public abstract void CancelEffect();
-
-    /// <summary>
-    /// エフェクトを実行します。
-    /// </summary>
-    public abstract Task ExecuteEffect();
 }

@@ -756,20 +756,3 @@ internal class AudioPlayer
         }
     }
 }
-
-/// <summary>
-/// 再生中のエラーの通知
-/// </summary>
-internal class PlayingExceptionEventArgs : EventArgs
-{
-    public required LightException LightException { get; init; }
-}
-
-/// <summary>
-/// レベルメーターの通知
-/// </summary>
-internal class LevelMeterEventArgs : EventArgs
-{
-    /// <summary>チャンネルごとのピーク(0～1)</summary>
-    public float[]? Meters { get; init; }
-}
