@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows;
 using System.Windows.Threading;
 using RalneNex.Util;
@@ -29,11 +28,6 @@ public partial class App : Application
         var setting = SettingUtil<SettingModel>.GetInstance().Setting;
         XmlMessageUtil.Language = setting.Language;
 
-        var dbPath = DataBaseUtil.GetFilePath();
-        if (dbPath != null)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(dbPath)!);
-        }
         DataBaseUtil.SetupDataBase();
 
         ThemeMode = ThemeChangeUtil.ChangeTheme(setting.ApplicationTheme);

@@ -5,8 +5,8 @@ using SPlayer2.Util;
 namespace SPlayer2.Tests;
 
 /// <summary>
-/// Points the local application data folder (XDG_DATA_HOME) at a temporary folder and sets the database up there
-/// from the shipped template, as the program does at start.
+/// Points the local application data folder (XDG_DATA_HOME) at an empty temporary folder, as on a first run, and sets
+/// the database up there from the shipped template, as the program does at start.
 /// </summary>
 public sealed class DataBaseFixture : IDisposable
 {
@@ -15,7 +15,6 @@ public sealed class DataBaseFixture : IDisposable
     public DataBaseFixture()
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Home);
-        Directory.CreateDirectory(Path.Combine(Home, "SPlayer2", "SPlayer2"));
         DataBaseUtil.SetupDataBase();
     }
 

@@ -204,7 +204,7 @@ namespace SPlayer2.Control
                             string? selectedCountry = ViewModel.SelectedCountryItem.Value;
                             await Task.Run( async () => 
                             {
-                                List<StationInfo> results = new List<StationInfo>();
+                                List<StationInfo>? results = null;
                                 foreach (string apiUrl in GetRadioBrowserApiUrls())
                                 {
                                     try
@@ -225,8 +225,8 @@ namespace SPlayer2.Control
                                         continue;
                                     }
                                 }
-                                // No stations at all is treated the same as no server answering.
-                                if (results.Count == 0)
+                                // Only no server answering is an error; a country without stations gives no tags.
+                                if (results == null)
                                 {
                                     throw new LightException(XmlMessageUtil.GetMessageAsAid(CONNECTION_ERROR));
                                 }
@@ -316,7 +316,7 @@ namespace SPlayer2.Control
                             string? tags = ConvertTagList(ViewModel.Tags);
                             await Task.Run(async () =>
                             {
-                                List<StationInfo> results = new List<StationInfo>();
+                                List<StationInfo>? results = null;
                                 foreach (string apiUrl in GetRadioBrowserApiUrls())
                                 {
                                     try
@@ -335,9 +335,9 @@ namespace SPlayer2.Control
                                         continue;
                                     }
                                 }
-                                // A valid search with no matches also ends up here and is reported
-                                // as a connection error, not as an empty result.
-                                if (results.Count == 0)
+                                // Only no server answering is an error; a search with no matches
+                                // gives an empty list.
+                                if (results == null)
                                 {
                                     throw new LightException(XmlMessageUtil.GetMessageAsAid(CONNECTION_ERROR));
                                 }
@@ -438,11 +438,12 @@ namespace SPlayer2.Control
 
             foreach (IPAddress address in addresslist)
             {
-                // A ping that times out still returns a reply with a zero round-trip time, so such
-                // a host can look fastest. The Ping object is not disposed.
-                PingReply? reply = new Ping().Send(address);
+                // A ping that times out returns a reply with a zero round-trip time, so only a
+                // successful reply counts.
+                using Ping ping = new Ping();
+                PingReply? reply = ping.Send(address);
 
-                if (reply != null && reply.RoundtripTime < advantage)
+                if (reply != null && reply.Status == IPStatus.Success && reply.RoundtripTime < advantage)
                 {
                     advantage = reply.RoundtripTime;
                     // The address is stored as text and turned back into a host name by a reverse

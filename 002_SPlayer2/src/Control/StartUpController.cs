@@ -69,7 +69,7 @@ internal class StartUpController : AbstractController<StartUpViewModel>
 
             // WASAPIデバイスの取得
             List<WasapiOutDevice> ws = [];
-            MMDeviceEnumerator de = new();
+            using MMDeviceEnumerator de = new();
             // Unplugged endpoints are included along with active ones. A saved WASAPI device whose
             // jack is unplugged is therefore still found and is not replaced by the default.
             MMDeviceCollection wsd = de.EnumerateAudioEndPoints(DataFlow.Render, DeviceState.Active | DeviceState.Unplugged);

@@ -30,23 +30,31 @@ namespace SPlayer2.Control
                                      && !string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
             {
                 // TagLib.File.Create picks the format from the file and throws if it cannot read
-                // it; nothing here catches that.
-                TagLib.File tagFile = TagLib.File.Create(path);
-                ViewModel.Picture = PictureUtil.GetPicture(tagFile.Tag);
-                ViewModel.Album = tagFile.Tag.Album;
+                // it; such a file shows empty fields.
+                TagLib.Tag tag;
+                try
+                {
+                    tag = TagLib.File.Create(path).Tag;
+                }
+                catch (Exception)
+                {
+                    tag = new TagLib.Id3v2.Tag();
+                }
+                ViewModel.Picture = PictureUtil.GetPicture(tag);
+                ViewModel.Album = tag.Album;
                 // Multi-valued tags are joined into one display string, and a missing or empty
                 // list shows as empty rather than as an empty string.
-                ViewModel.AlubumArtist = ConcatTagValue(tagFile.Tag.AlbumArtists);
-                ViewModel.Title = tagFile.Tag.Title;
-                ViewModel.Artist = ConcatTagValue(tagFile.Tag.Performers);
-                ViewModel.Genre = ConcatTagValue(tagFile.Tag.Genres);
+                ViewModel.AlubumArtist = ConcatTagValue(tag.AlbumArtists);
+                ViewModel.Title = tag.Title;
+                ViewModel.Artist = ConcatTagValue(tag.Performers);
+                ViewModel.Genre = ConcatTagValue(tag.Genres);
                 // Numeric tags use 0 for an absent value, so 0 is shown as blank instead of "0".
-                ViewModel.TrackNo = uintToString(tagFile.Tag.Track);
-                ViewModel.TrackAll = uintToString(tagFile.Tag.TrackCount);
-                ViewModel.Year = uintToString(tagFile.Tag.Year);
-                ViewModel.DIskNo = uintToString(tagFile.Tag.Disc);
-                ViewModel.DiskAll = uintToString(tagFile.Tag.DiscCount);
-                ViewModel.Comment = tagFile.Tag.Comment;
+                ViewModel.TrackNo = uintToString(tag.Track);
+                ViewModel.TrackAll = uintToString(tag.TrackCount);
+                ViewModel.Year = uintToString(tag.Year);
+                ViewModel.DIskNo = uintToString(tag.Disc);
+                ViewModel.DiskAll = uintToString(tag.DiscCount);
+                ViewModel.Comment = tag.Comment;
             }
         }
 

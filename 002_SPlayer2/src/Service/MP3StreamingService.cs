@@ -37,7 +37,8 @@ namespace SPlayer2.Service
         {
             try
             {
-                string? metaData = await GetMetaData(msg.Result);
+                using HttpResponseMessage response = msg.Result;
+                string? metaData = await GetMetaData(response);
                 if (!currentMetaData.Equals(metaData))
                 {
                     ArtistTitleChangeEventArgs args = new()
@@ -57,7 +58,7 @@ namespace SPlayer2.Service
 
         private volatile bool fullyDownloaded;
 
-        private static HttpClient httpClient;
+        private HttpClient httpClient;
 
         public event EventHandler<BufferingEventArgs> BufferingEvent = (c, e) => { };
 
@@ -302,7 +303,7 @@ namespace SPlayer2.Service
                         // length byte of 3 means 48 bytes.
                         int len = stream.ReadByte() * 16;
                         byte[] metadataBytes = new byte[len];
-                        await stream.ReadAsync(metadataBytes.AsMemory(0, len));
+                        await stream.ReadExactlyAsync(metadataBytes.AsMemory(0, len));
                         string? metadataStr = TagLib.Utils.MultiLanguageUtilV1.GetString(metadataBytes);
                         if (!string.IsNullOrEmpty(metadataStr) && metadataStr.Length >= 13)
                         {

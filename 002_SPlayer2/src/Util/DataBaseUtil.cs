@@ -47,9 +47,9 @@ namespace SPlayer2.Util
                 var baseDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 if (baseDirectory != null && dbPath != null)
                 {
-                    // Copies the template database that sits next to the executable; this throws
-                    // if the template is missing or the target folder does not exist, because no
-                    // folder is created here.
+                    // Copies the template database that sits next to the executable into the
+                    // folder, created first on a first run; this throws if the template is missing.
+                    Directory.CreateDirectory(Path.GetDirectoryName(dbPath)!);
                     File.Copy(Path.Combine(baseDirectory, "DataBase.db"), dbPath);
                 }
 

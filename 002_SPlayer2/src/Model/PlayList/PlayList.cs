@@ -33,6 +33,7 @@ namespace SPlayer2.Model.PlayList
         [XmlArrayItem(typeof(AbstractEffectItem))]
         [XmlArrayItem(typeof(PlayCdItem))]
         [XmlArrayItem(typeof(PlayFileItem))]
+        [XmlArrayItem(typeof(PlayInternetItem))]
         [XmlArrayItem(typeof(EffectBalanceItem))]
         [XmlArrayItem(typeof(EffectEqualizerItem))]
         [XmlArrayItem(typeof(EffectJumpItem))]
