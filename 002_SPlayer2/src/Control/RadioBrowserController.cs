@@ -225,7 +225,8 @@ namespace SPlayer2.Control
                                         continue;
                                     }
                                 }
-                                // Only no server answering is an error; a country without stations gives no tags.
+                                // Only no server answering is an error; a country without stations
+                                // gives no tags.
                                 if (results == null)
                                 {
                                     throw new LightException(XmlMessageUtil.GetMessageAsAid(CONNECTION_ERROR));
