@@ -13,7 +13,7 @@ public class FrameNavigateAction : TriggerAction <System.Windows.Window>
         var win = AssociatedObject!;
         // An unknown name leads to a NullReferenceException, and a non-Frame element makes the
         // cast throw.
-        var frame = (Frame)((System.Windows.FrameworkElement)win).FindName(args.FrameName);
+        var frame = (Frame)win.FindName(args.FrameName);
         frame.Navigate(args.NavigatePage);
         win.Activate();
     }
