@@ -71,8 +71,8 @@ namespace SPlayer2.Control
                         {
                             try
                             {
-                                RadioBrowserClient lists = new RadioBrowserClient( url );
-                                countries = await lists.Lists.GetCountriesCodesAsync( );
+                                RadioBrowserClient client = new RadioBrowserClient( url );
+                                countries = await client.Lists.GetCountriesCodesAsync( );
                                 break;
                             }
                             catch (Exception)
@@ -434,7 +434,7 @@ namespace SPlayer2.Control
             IPAddress[] addresslist = Dns.GetHostAddresses("all.api.radio-browser.info");
             // The lowest round-trip time wins. If no reply is faster, the default host name is
             // kept.
-            long advantage = long.MaxValue;
+            long fastestRoundtripTime = long.MaxValue;
             string fastestServerName = "de1.api.radio-browser.info";
 
             foreach (IPAddress address in addresslist)
@@ -444,9 +444,9 @@ namespace SPlayer2.Control
                 using Ping ping = new Ping();
                 PingReply? reply = ping.Send(address);
 
-                if (reply != null && reply.Status == IPStatus.Success && reply.RoundtripTime < advantage)
+                if (reply != null && reply.Status == IPStatus.Success && reply.RoundtripTime < fastestRoundtripTime)
                 {
-                    advantage = reply.RoundtripTime;
+                    fastestRoundtripTime = reply.RoundtripTime;
                     // The address is stored as text and turned back into a host name by a reverse
                     // lookup below.
                     fastestServerName = address.ToString();

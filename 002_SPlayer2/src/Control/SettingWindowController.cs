@@ -87,16 +87,16 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
     public void LoadedCommand()
     {
         // 端末のデバイス情報を取得
-        InternalDataModel wddm = InternalDataService.GetInstance().DataModel;
+        InternalDataModel dataModel = InternalDataService.GetInstance().DataModel;
 
         // デバイス情報をバインディング
-        ViewModel.WaveOutDevices = wddm.WaveOutDevices;
+        ViewModel.WaveOutDevices = dataModel.WaveOutDevices;
         // These lists come from InternalDataModel, which the startup controller fills once in the
         // first process. The settings screen shows that snapshot and does not enumerate devices
         // again.
-        ViewModel.DirectSoundOutDevices = wddm.DirectSoundOutDevices;
-        ViewModel.WasapiOutDevices = wddm.WasapiOutDevices;
-        ViewModel.AsioOutDevices = wddm.AsioOutDevices;
+        ViewModel.DirectSoundOutDevices = dataModel.DirectSoundOutDevices;
+        ViewModel.WasapiOutDevices = dataModel.WasapiOutDevices;
+        ViewModel.AsioOutDevices = dataModel.AsioOutDevices;
 
         // 再生デバイスの一覧を作成
         List<AudioDeviceItem> ai = new List<AudioDeviceItem>
@@ -393,11 +393,11 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
                 {
                     // ASIO stores only the driver name. Startup matches on it and also tries to
                     // open the driver with it.
-                    AsioSetting disoundSetting = new AsioSetting
+                    AsioSetting asioSetting = new AsioSetting
                     {
                         DeviceName = ViewModel.SelectedAsioOut.DriverName
                     };
-                    su.Setting.DeviceSetting = disoundSetting;
+                    su.Setting.DeviceSetting = asioSetting;
                 }
                 break;
             default:

@@ -40,7 +40,7 @@ internal class StartUpController : AbstractController<StartUpViewModel>
             // then covers the real devices. For example, with WaveOut.DeviceCount = 2 the list
             // holds device numbers -1, 0 and 1, which is 3 entries. DefaultSetting relies on the
             // -1 entry being in this list.
-            for (int n = -1; n < WaveOut.DeviceCount; n++)
+            for (int n = InternalDataModel.WAVEOUT_DEFAULT; n < WaveOut.DeviceCount; n++)
             {
                 WaveOutCapabilities caps = WaveOut.GetCapabilities(n);
                 WaveOutDevice wo = new()
@@ -153,12 +153,12 @@ internal class StartUpController : AbstractController<StartUpViewModel>
                     }
                     break;
                 case SettingModel.PlayDevice.WaveOut:
-                    if (su.Setting.DeviceSetting is WaveOutSetting wac2)
+                    if (su.Setting.DeviceSetting is WaveOutSetting woc)
                     {
                         // WaveOut is matched by ProductGuid, not by device number. Device numbers
                         // can shift when devices are added or removed, and the first entry with
                         // the same GUID counts as a match.
-                        WaveOutDevice? sele = wos.FirstOrDefault(m => m.ProductGuid.Equals(wac2.ProductGuid));
+                        WaveOutDevice? sele = wos.FirstOrDefault(m => m.ProductGuid.Equals(woc.ProductGuid));
                         if (sele == null)
                         {
                             su.Setting.DeviceSetting = DefaultSetting(wos);
@@ -200,7 +200,7 @@ internal class StartUpController : AbstractController<StartUpViewModel>
     {
         // The default is the wave-mapper entry (device number -1). It returns null only when that
         // entry is missing from the list.
-        WaveOutDevice? defaultDevice = wos.FirstOrDefault(m => m.DeviceNumber == -1);
+        WaveOutDevice? defaultDevice = wos.FirstOrDefault(m => m.DeviceNumber == InternalDataModel.WAVEOUT_DEFAULT);
         if (defaultDevice != null)
         {
             return new WaveOutSetting
