@@ -980,18 +980,18 @@ namespace SPlayer2.Control {
             }
             if (ViewModel.SelectedItem is AbstractEffectItem) {
                 // 一時停止
-                if (ViewModel.SelectedItem is EffectPauseItem item) {
-                    PlayListUtil.SetPauseEffect(this, ViewModel, item, item.EffectPosition, item.PauseTime, false);
-                } else if (ViewModel.SelectedItem is EffectBalanceItem item3) {
-                    PlayListUtil.SetBalanceEffect(this, ViewModel, item3, item3.EffectPosition, item3.Pan, false);
-                } else if (ViewModel.SelectedItem is EffectVolumeItem item5) {
-                    PlayListUtil.SetVolumeEffect(this, ViewModel, item5, item5.EffectPosition, item5.Volume, false);
-                } else if (ViewModel.SelectedItem is EffectEqualizerItem item6) {
-                    if (item6.Equalizer != null) {
-                        PlayListUtil.SetEqualizerEffect(this, ViewModel, item6, item6.EffectPosition, item6.Equalizer, false);
+                if (ViewModel.SelectedItem is EffectPauseItem pauseItem) {
+                    PlayListUtil.SetPauseEffect(this, ViewModel, pauseItem, pauseItem.EffectPosition, pauseItem.PauseTime, false);
+                } else if (ViewModel.SelectedItem is EffectBalanceItem balanceItem) {
+                    PlayListUtil.SetBalanceEffect(this, ViewModel, balanceItem, balanceItem.EffectPosition, balanceItem.Pan, false);
+                } else if (ViewModel.SelectedItem is EffectVolumeItem volumeItem) {
+                    PlayListUtil.SetVolumeEffect(this, ViewModel, volumeItem, volumeItem.EffectPosition, volumeItem.Volume, false);
+                } else if (ViewModel.SelectedItem is EffectEqualizerItem equalizerItem) {
+                    if (equalizerItem.Equalizer != null) {
+                        PlayListUtil.SetEqualizerEffect(this, ViewModel, equalizerItem, equalizerItem.EffectPosition, equalizerItem.Equalizer, false);
                     }
-                } else if (ViewModel.SelectedItem is EffectJumpItem item4) {
-                    PlayListUtil.SetJumpEffect(this, ViewModel, item4, item4.EffectPosition, item4.JumpTime, false);
+                } else if (ViewModel.SelectedItem is EffectJumpItem jumpItem) {
+                    PlayListUtil.SetJumpEffect(this, ViewModel, jumpItem, jumpItem.EffectPosition, jumpItem.JumpTime, false);
                 }
             } else if (ViewModel.SelectedItem != null) {
                 MusicInfoWindowViewModel? vm = (MusicInfoWindowViewModel?)RaiseShowWindowEvent(
@@ -1380,7 +1380,7 @@ namespace SPlayer2.Control {
                 // The list area is removed from the window. For example, with _playListHeight =
                 // 300 and WindowHeight = 700, MinHeight becomes 260 and the height becomes 400.
                 // MaxHeight is then pinned to 400, so compact mode cannot be resized vertically.
-                ViewModel.WindowMinHeight = 560 - _playListHeight;
+                ViewModel.WindowMinHeight = MainWindowViewModel.STANDARD_MODE_MIN_HEIGHT - _playListHeight;
                 ViewModel.WindowHeight -= _playListHeight;
                 ViewModel.WindowMaxHeight = ViewModel.WindowHeight;
 
@@ -1397,10 +1397,10 @@ namespace SPlayer2.Control {
             } else {
                 // MaxHeight is lifted before the height grows again; otherwise the new height
                 // would be clamped by the compact-mode maximum.
-                ViewModel.WindowMaxHeight = double.PositiveInfinity;
+                ViewModel.WindowMaxHeight = MainWindowViewModel.STANDARD_MODE_MAX_HEIGHT;
                 ViewModel.WindowHeight += _playListHeight;
-                ViewModel.WindowMinHeight = 560;
-                ViewModel.WindowMaxWidth = double.PositiveInfinity;
+                ViewModel.WindowMinHeight = MainWindowViewModel.STANDARD_MODE_MIN_HEIGHT;
+                ViewModel.WindowMaxWidth = MainWindowViewModel.STANDARD_MODE_MAX_WIDTH;
                 if (sUtil.Setting.WindowBakWidth is not null) {
                     ViewModel.WindowWidth = sUtil.Setting.WindowBakWidth.Value;
                 }
@@ -1658,22 +1658,21 @@ namespace SPlayer2.Control {
         /// <summary>DataGrid読み込み開始時のイベント(データセット後)</summary>
         public static async Task LoadingRowCommand(object o) {
             if (o is DataGridRowEventArgs e) {
-                object item = e.Row.DataContext;
-                if (item is PlayFileItem vm) {
-                    if (string.IsNullOrEmpty(vm.SHAKey)) {
-                        string? path = vm.GetPath();
+                if (e.Row.DataContext is PlayFileItem fileItem) {
+                    if (string.IsNullOrEmpty(fileItem.SHAKey)) {
+                        string? path = fileItem.GetPath();
                         if (path is not null && File.Exists(path)) {
-                            using Stream stm = await HashCalcHelper.CutStream(File.OpenRead(path), 262144);
-                            vm.SHAKey = await CryptUtil.CalcSha256Async(stm);
+                            using Stream stm = await HashCalcHelper.CutStream(File.OpenRead(path));
+                            fileItem.SHAKey = await CryptUtil.CalcSha256Async(stm);
                         }
                     }
                     // DBから再生回数を取得する
-                    if (!string.IsNullOrEmpty(vm.SHAKey)) {
+                    if (!string.IsNullOrEmpty(fileItem.SHAKey)) {
                         DataBaseAccessService dataBaseService = DataBaseAccessService.Instance;
                         // The play count is looked up by SHAKey, so it follows the file content
                         // rather than its path. It stays unset when no key could be computed, for
                         // example when the file is missing.
-                        vm.PlayCount = await dataBaseService.GetCount(vm.SHAKey);
+                        fileItem.PlayCount = await dataBaseService.GetCount(fileItem.SHAKey);
                     }
                 }
             }

@@ -335,7 +335,7 @@ namespace SPlayer2.Control.Logic
                 }
 
                 // タイトルのフォント
-                _viewModel.TitleFontSize = 24;
+                _viewModel.TitleFontSize = MainWindowController.MAINWINDOW_TITLE_FONTSIZE;
 
                 // The new item must be loaded before PlayList runs, because PlayList(true) skips
                 // loading.

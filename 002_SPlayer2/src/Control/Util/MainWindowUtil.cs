@@ -209,7 +209,7 @@ namespace SPlayer2.Control.Util
                     else
                     {
                         // An empty list is filled from index 0 without asking for a position.
-                        reader.AddPlayListItems(addItems, 0);
+                        reader.AddPlayListItems(addItems, INDEX_ZERO);
                     }
 
                     // 未設定の時は先頭の設定
@@ -219,7 +219,7 @@ namespace SPlayer2.Control.Util
                         // first entry.
                         if (viewModel.SelectedItem == null)
                         {
-                            viewModel.SelectedItem = playList.Items[0];
+                            viewModel.SelectedItem = playList.Items[INDEX_ZERO];
                         }
                     }
                 }
@@ -328,7 +328,7 @@ namespace SPlayer2.Control.Util
                 }
                 else
                 {
-                    reader.AddPlayListItems(addItems, 0);
+                    reader.AddPlayListItems(addItems, INDEX_ZERO);
                 }
             }
 
@@ -396,7 +396,7 @@ namespace SPlayer2.Control.Util
                                     {
                                         SetIsIndeterminate.Invoke(true);
 
-                                        MessageValue(XmlMessageUtil.GetMessageAsAid("MainWindowControllerPreparation"));
+                                        MessageValue(XmlMessageUtil.GetMessageAsAid(MainWindowController.MAINWINDOW_CONTROLLER_PREPARATION));
                                         // The 50 ms wait yields after the message is set and
                                         // before the read starts.
                                         await Task.Delay(50);
@@ -419,10 +419,10 @@ namespace SPlayer2.Control.Util
                                 {
                                     SetIsIndeterminate.Invoke(true);
 
-                                    MessageValue(XmlMessageUtil.GetMessageAsAid("MainWindowControllerPreparation"));
+                                    MessageValue(XmlMessageUtil.GetMessageAsAid(MainWindowController.MAINWINDOW_CONTROLLER_PREPARATION));
                                     await Task.Delay(50);
 
-                                    await reader.FileReaders(items, playList, 0);
+                                    await reader.FileReaders(items, playList, INDEX_ZERO);
                                     Close();
                                 };
 
@@ -437,7 +437,7 @@ namespace SPlayer2.Control.Util
                             {
                                 if (viewModel.SelectedItem == null)
                                 {
-                                    viewModel.SelectedItem = playList.Items[0];
+                                    viewModel.SelectedItem = playList.Items[INDEX_ZERO];
                                 }
                             }
                         });
@@ -476,8 +476,7 @@ namespace SPlayer2.Control.Util
             {
                 SetIsIndeterminate.Invoke(true);
 
-                string msg = XmlMessageUtil.GetMessageAsAid("MainWindowControllerPreparation");
-                MessageValue(msg);
+                MessageValue(XmlMessageUtil.GetMessageAsAid(MainWindowController.MAINWINDOW_CONTROLLER_PREPARATION));
 
                 player?.Stop();
                 PlayListUtil.PlayListClear(controller, viewModel, true);
@@ -498,7 +497,7 @@ namespace SPlayer2.Control.Util
                     {
                         if (viewModel.SelectedItem == null)
                         {
-                            viewModel.SelectedItem = playList.Items[0];
+                            viewModel.SelectedItem = playList.Items[INDEX_ZERO];
                         }
                     }
 
@@ -557,7 +556,7 @@ namespace SPlayer2.Control.Util
                     else
                     {
                         // ファイルが見つからない時はメッセージを表示
-                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, XmlMessageUtil.GetMessageAsAid("MainWindowControllerPlayFileNotFound"));
+                        CustomMessageOkDialog dialog = new(DialogUtil.MessageKind.Error, XmlMessageUtil.GetMessageAsAid(MainWindowController.MAINWINDOW_CONTROLLER_PLAYFILENOTFOUND));
                         await controller.RaiseShowDaialogEvent(dialog);
                     }
                 }
