@@ -126,7 +126,7 @@ internal class SettingWindowController : AbstractController<SettingWindowViewMod
         };
 
         // This list fixes the order of the pulldown: WaveOut, DirectSound, WASAPI, ASIO.
-        ViewModel.Audioevices = ai;
+        ViewModel.AudioDevices = ai;
 
         // 言語の一覧を作る
         ViewModel.Languages = XmlMessageUtil.GetLanguages().Values.ToList();

@@ -86,7 +86,7 @@ class SettingWindowViewModel : AbstractViewModel
     /// Audio Out API
     /// </summary>
     [DependencyProperty]
-    public List<AudioDeviceItem> Audioevices
+    public List<AudioDeviceItem> AudioDevices
     {
         // Options for the output method selector; the chosen value lands in AudioValue.
         get=>GetPropertyValue<List<AudioDeviceItem>>();
