@@ -105,12 +105,12 @@ namespace SPlayer2.Service
 
             httpClient.DefaultRequestHeaders.UserAgent.ParseAdd("Simple-Type Audio Player");
             httpClient.Timeout = TimeSpan.FromSeconds(60);
-            Stream? f = null;
+            Stream? responseStream = null;
             try
             {
                 // Connection failures are rethrown as LightException with the application's
                 // message for this service.
-                f = httpClient.GetStreamAsync(url).Result;
+                responseStream = httpClient.GetStreamAsync(url).Result;
             }
             catch (Exception ex)
             {
@@ -120,11 +120,11 @@ namespace SPlayer2.Service
             NAudio.Wave.AcmMp3FrameDecompressor decompressor = null;
             try
             {
-                using (f)
+                using (responseStream)
                 {
                     // Starts at the threshold so the first pass already requests metadata.
                     int loopCount = LOOPCOUNT_FOR_METADATA;
-                    var readFullyStream = new ReadFullStream(f);
+                    var readFullyStream = new ReadFullStream(responseStream);
                     do
                     {
                         if (loopCount == LOOPCOUNT_FOR_METADATA)

@@ -78,7 +78,7 @@ namespace SPlayer2.Util
             // compares against and updates these captured copies.
             var tempAccentColor = SystemColors.AccentColor;
             var tempAccentColorLight1 = SystemColors.AccentColorLight1;
-            var tempAccentColorLight21 = SystemColors.AccentColorLight2;
+            var tempAccentColorLight2 = SystemColors.AccentColorLight2;
             var tempAccentColorLight3 = SystemColors.AccentColorLight3;
             var tempAccentColorDark1 = SystemColors.AccentColorDark1;
             var tempAccentColorDark2 = SystemColors.AccentColorDark2;
@@ -100,7 +100,7 @@ namespace SPlayer2.Util
                     RaiseAccentColorChanged();
                 }
 
-                if (!CheckColor(SystemColors.AccentColorLight2, ref tempAccentColorLight21))
+                if (!CheckColor(SystemColors.AccentColorLight2, ref tempAccentColorLight2))
                 {
                     RaiseAccentColorChanged();
                 }

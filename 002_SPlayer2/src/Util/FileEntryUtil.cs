@@ -284,14 +284,14 @@ internal class FileEntryUtil
                 using var tagFile = TagLib.File.Create(filePath);
                 // AudioFileReader handles WAV, AIFF and WMA here; only the length is taken from
                 // it.
-                using var mp3File = new AudioFileReader(filePath);
+                using var audioFile = new AudioFileReader(filePath);
                 var tag = tagFile.Tag;
                 var music = new PlayFileItem()
                 {
                     Artist = CreateArtist(tag.Performers, tag.AlbumArtists),
                     Title = CreateTitle(tag.Title, filePath),
                     TrackNo = startTrackNo,
-                    Length = EditLength(mp3File.TotalTime),
+                    Length = EditLength(audioFile.TotalTime),
                     FilePath = filePath
                 };
                 musics.Add(music);
@@ -322,14 +322,14 @@ internal class FileEntryUtil
                 // The helper gives a FileName that AudioFileReader opens; it is declared first so
                 // it is disposed after the reader.
                 using var aacReader = new AacReaderHelper(filePath);
-                using var mp3File = new AudioFileReader(aacReader.FileName);
+                using var audioFile = new AudioFileReader(aacReader.FileName);
                 var tag = tagFile.Tag;
                 var music = new PlayFileItem()
                 {
                     Artist = CreateArtist(tag.Performers, tag.AlbumArtists),
                     Title = CreateTitle(tag.Title, filePath),
                     TrackNo = startTrackNo,
-                    Length = EditLength(mp3File.TotalTime),
+                    Length = EditLength(audioFile.TotalTime),
                     FilePath = filePath
                 };
                 musics.Add(music);

@@ -24,11 +24,11 @@ internal class PictureUtil
         {
             try
             {
-                var item = tag.Pictures;
-                if (item != null && item.Length > 0)
+                var pictures = tag.Pictures;
+                if (pictures != null && pictures.Length > 0)
                 {
                     // Only the first embedded picture is used.
-                    var picture = item[0];
+                    var picture = pictures[0];
                     if (picture != null)
                     {
                         // The SKBitmap is disposed after conversion, so the returned

@@ -25,11 +25,11 @@ internal class AudioDeviceToIsEnabled : IValueConverter
         // devices give false.
         return inValue switch
         {
-            PlayDevice.WaveOut => inParameter == "WaveOut" ? true : (object)false,
+            PlayDevice.WaveOut => inParameter == "WaveOut",
 
-            PlayDevice.DirectSound => inParameter == "DirectSound" ? true : (object)false,
-            PlayDevice.WASAPI => inParameter == "WASAPI" ? true : (object)false,
-            PlayDevice.ASIO => inParameter == "ASIO" ? true : (object)false,
+            PlayDevice.DirectSound => inParameter == "DirectSound",
+            PlayDevice.WASAPI => inParameter == "WASAPI",
+            PlayDevice.ASIO => inParameter == "ASIO",
             _ => false,
         };
     }

@@ -18,9 +18,9 @@ internal class ShuffleValueConverterIconColor : IMultiValueConverter
     
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
     {
-        if (values[SHUFFLE_FLG] is bool isRepeat)
+        if (values[SHUFFLE_FLG] is bool isShuffle)
         {
-            if (isRepeat)
+            if (isShuffle)
             {
                 return Brushes.Orange;
             }
