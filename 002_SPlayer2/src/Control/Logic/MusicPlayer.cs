@@ -136,19 +136,19 @@ namespace SPlayer2.Control.Logic
                 {
                     // Truncates to one decimal so small changes don't flood the dispatcher, e.g.
                     // 37.46 becomes 37.4, shown on the meter as 187.
-                    var peak = Math.Floor(e.Percent * 10) / 10;
+                    var percent = Math.Floor(e.Percent * 10) / 10;
 
                     // Posts to the UI only when the truncated value moves, even if the raw percent
                     // changed.
-                    if (peak != _backBufferingPercent)
+                    if (percent != _backBufferingPercent)
                     {
                         _viewModel.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            _viewModel.BufferingMeter = peak * 5;
+                            _viewModel.BufferingMeter = percent * 5;
                         }));
                     }
 
-                    _backBufferingPercent = peak;
+                    _backBufferingPercent = percent;
                 }
             };
 
@@ -201,7 +201,7 @@ namespace SPlayer2.Control.Logic
                         // A play is counted only when the item has both a hash key and a path.
                         if (!string.IsNullOrEmpty(playFileItem.SHAKey) && !string.IsNullOrEmpty(path))
                         {
-                            System.Nullable<long> length = null;
+                            long? length = null;
                             if (playFileItem.Length is not null)
                             {
                                 // Whole seconds, fractions dropped, e.g. 3:45.9 becomes 225.
@@ -311,10 +311,10 @@ namespace SPlayer2.Control.Logic
                         // Icon fetch failures are ignored; the item still plays without a picture.
                         try
                         {
-                            var request = await _client.GetAsync(item.FaviconUrl);
-                            if (request.IsSuccessStatusCode)
+                            var response = await _client.GetAsync(item.FaviconUrl);
+                            if (response.IsSuccessStatusCode)
                             {
-                                var stream = await request.Content.ReadAsStreamAsync();
+                                var stream = await response.Content.ReadAsStreamAsync();
                                 var bitmap = SKBitmap.Decode(stream);
 
                                 // Decode returns null when the data is not a readable image, which
@@ -533,7 +533,7 @@ namespace SPlayer2.Control.Logic
 
                 // The track number is pushed only when it changed; an item without one shows an
                 // empty string.
-                if (_viewModel.PlayingTrackNo is not null && !sb.Equals(_viewModel.PlayingTrackNo.ToString().AsSpan()))
+                if (_viewModel.PlayingTrackNo is not null && !sb.Equals(_viewModel.PlayingTrackNo.AsSpan()))
                 {
                     _viewModel.PlayingTrackNo = sb.ToString();
                 }

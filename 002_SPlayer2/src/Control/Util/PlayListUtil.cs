@@ -81,8 +81,8 @@ namespace SPlayer2.Control.Util
 
                 // The next track sits exactly one step higher. For example, 30000 gives 40000, and
                 // if no item has that number the result is null.
-                uint tempKariNo = CurrentItem.KanriNo + PlayListUtil.KANRI_ONE_TRACK;
-                return (AbstractPlayItem)controller.PlayList.Items.FirstOrDefault(model => model.KanriNo == tempKariNo);
+                uint nextKanriNo = CurrentItem.KanriNo + PlayListUtil.KANRI_ONE_TRACK;
+                return (AbstractPlayItem)controller.PlayList.Items.FirstOrDefault(model => model.KanriNo == nextKanriNo);
             }
 
             return null;
@@ -169,10 +169,10 @@ namespace SPlayer2.Control.Util
 
                 // This is uint arithmetic. For the first track, 10000 - 10000 gives 0, which fails
                 // the check below, so null is returned instead of looking for a track 0.
-                uint tempKariNo = CurrentItem.KanriNo - PlayListUtil.KANRI_ONE_TRACK;
-                if (PlayListUtil.KANRI_ONE_TRACK <= tempKariNo)
+                uint previousKanriNo = CurrentItem.KanriNo - PlayListUtil.KANRI_ONE_TRACK;
+                if (PlayListUtil.KANRI_START_TRACK <= previousKanriNo)
                 {
-                    return (AbstractPlayItem)controller.PlayList.Items.FirstOrDefault(model => model.KanriNo == tempKariNo);
+                    return (AbstractPlayItem)controller.PlayList.Items.FirstOrDefault(model => model.KanriNo == previousKanriNo);
                 }
             }
 
@@ -682,7 +682,7 @@ namespace SPlayer2.Control.Util
         /// Same flow as SetPauseEffect, using the volume dialog. The last number passed in is used
         /// as the starting volume.
         /// </summary>
-        public static void SetVolumeEffect(MainWindowController controller, MainWindowViewModel viewModel, EffectVolumeItem item, double defaultPosition, double defaultVolumeEffectTime, bool isNew)
+        public static void SetVolumeEffect(MainWindowController controller, MainWindowViewModel viewModel, EffectVolumeItem item, double defaultPosition, double defaultVolume, bool isNew)
         {
             AbstractPlayItem playItem = PlayListUtil.GetCurrentMusic(controller, viewModel.SelectedItem);
             if (playItem != null)
@@ -695,7 +695,7 @@ namespace SPlayer2.Control.Util
                         AudioLength = audioLength,
                         CurrentPostion = defaultPosition,
                         TickFrequency = Math.Floor(audioLength / TICK_FREQUENCY_COEFFICIENT),
-                        VolumeValue = defaultVolumeEffectTime
+                        VolumeValue = defaultVolume
                     };
                     VolumeEffectWindowViewModel vlmEffectWindowViewModel =
                         controller.RaiseShowWindowEvent(typeof(VolumeEffectWindow), arg, true, true) as VolumeEffectWindowViewModel;
